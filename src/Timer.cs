@@ -100,10 +100,10 @@ public class Timer : MonoBehaviour
 
         float blinkTime = 0.13f;
 
+        // Reset for each record, so every record blinks nine times.
+        counter = 0;
         while (true)
         {
-            // counter is a field and never reset here, so blinking only happens on the first run;
-            // later runs stop at once after showing the board.
             counter += 1;
             if(counter >= 10)
             {

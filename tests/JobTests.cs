@@ -147,10 +147,7 @@ public class JobTests : SceneTest
         {
             PlayChallengeRun();
             string time = scene.timerText.text;
-            if (run == 1)
-            {
-                Assert.Equal(9, Blinks());
-            }
+            Assert.Equal(9, Blinks());
             Do("back");
             Assert.Equal(time, scene.highScoreText.text);
             Do("challenge");
