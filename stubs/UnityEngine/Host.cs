@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         internal static List<MonoBehaviour> FBehaviours = new List<MonoBehaviour>();
         internal static int FFrame;
-        private static int FSceneFrame;
 
         /// <summary>
         /// Forgets the last scene, as a new start of the program does.
@@ -17,7 +16,7 @@ namespace UnityEngine
         public static void Reset()
         {
             FBehaviours.Clear();
-            FSceneFrame = 0;
+            FFrame = 0;
             Time.time = 0f;
             Input.FIsFingerDown = false;
             Input.FIsBackKeyDown = false;
@@ -34,10 +33,9 @@ namespace UnityEngine
         public static void Frame()
         {
             FFrame++;
-            FSceneFrame++;
             Time.deltaTime = 1f / 60f;
             // Counted, not summed, so the clock doesn't drift.
-            Time.time = (float)(FSceneFrame / 60.0);
+            Time.time = (float)(FFrame / 60.0);
             Input.NextFrame();
             List<MonoBehaviour> running = FBehaviours.FindAll(behaviour => behaviour.enabled && behaviour.gameObject.activeSelf);
             foreach (MonoBehaviour behaviour in running)
