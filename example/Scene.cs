@@ -27,7 +27,7 @@ public class Scene
     public DebugButton debugButton;
     public UIController topTitle, modeSelect, hubUpper, hubLower, playButton, leftButton, rightButton, answer;
     public GameObject hubUpperTimerObj, hubUpperCountObj, hubLowerPauseObj, hubLowerRetryObj, hubLowerPlayObj, newBoardObj;
-    public Image countImage, answerImageCenter, fadeImage;
+    public Image countImage, answerImageCenter, answerImageRight, fadeImage;
     public Text timerText, highScoreText, fpsText, screenSizeText, touchPosText, adCountText;
 
     private List<GameObject> FObjects = new List<GameObject>();
@@ -96,7 +96,7 @@ public class Scene
         UIAnswerImage answerImage = answer.gameObject.AddComponent<UIAnswerImage>();
         answerImage.answerImageLeft = NewObject("AnswerLeft").AddComponent<Image>();
         answerImageCenter = answerImage.answerImageCenter = NewObject("AnswerCenter").AddComponent<Image>();
-        answerImage.answerImageRight = NewObject("AnswerRight").AddComponent<Image>();
+        answerImageRight = answerImage.answerImageRight = NewObject("AnswerRight").AddComponent<Image>();
         answerImage.answerImageArray = Placeholders<Sprite>("answer", 6);
         answerImage.puzzleData = puzzleData;
 

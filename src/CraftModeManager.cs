@@ -207,7 +207,7 @@ public class CraftModeManager : MonoBehaviour
         puzzleMng.SetUpPuzzleFromType(next);
         //カーソルを移動させるゲームだと、カーソルも移動させる・・・
         //周期で移動するので・・・
-        answer.MoveLeft();
+        answer.MoveRight();
         puzzleMng.StartPuzzle();
     }
 

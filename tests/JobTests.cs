@@ -64,6 +64,8 @@ public class JobTests : SceneTest
     {
         Do("craft", "play", "debug clear", "next");
         Assert.Equal(1, scene.puzzleData.FPuzzleType);
+        // The answer panel moves right to the next type, as the right button does.
+        Assert.Equal("answer1", scene.answerImageRight.sprite?.name);
         Assert.NotEqual(InOrder(3), scene.BoardText());
         Assert.True(scene.hubLowerPauseObj.activeSelf);
         Assert.Equal(4, scene.saveMng.GetAdCount());
