@@ -41,7 +41,7 @@ public class InputTouchDragManager : MonoBehaviour {
         if (t.phase == TouchPhase.Moved || t.phase == TouchPhase.Stationary) {
           Touching(inputPos);
         }
-        else if (t.phase == TouchPhase.Ended) { //指が離れた場合
+        else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { //指が離れた場合
           ReaveFinger();
         }
         else {

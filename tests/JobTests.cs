@@ -216,6 +216,12 @@ public class JobTests : SceneTest
             Do("swipe " + direction.ToLower());
             Assert.Contains("[drag] InputTouchDragManager " + direction + ", InputManager " + direction, FOutput.ToString());
         }
+        // A touch that the system cancels is let go as one that ends.
+        Input.FIsTouchCanceled = true;
+        Do("swipe up");
+        Assert.False(scene.inputTouchDragMng.FIsTouching);
+        Assert.Equal("NONE", scene.inputTouchDragMng.FinputDirString);
+        Input.FIsTouchCanceled = false;
         Start(RuntimePlatform.LinuxPlayer);
         FOutput.GetStringBuilder().Clear();
         Do("swipe right", "key back");

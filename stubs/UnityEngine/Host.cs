@@ -20,6 +20,7 @@ namespace UnityEngine
             Time.time = 0f;
             Input.FIsFingerDown = false;
             Input.FIsBackKeyDown = false;
+            Input.FIsTouchCanceled = false;
             Input.NextFrame();
             Application.FIsQuit = false;
             Advertisement.FIsInitialized = false;

@@ -7,7 +7,8 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended
+        Ended,
+        Canceled
     }
 
     public enum KeyCode
@@ -26,6 +27,8 @@ namespace UnityEngine
         // The host's finger, in screen pixels, and the back key; read at the start of each frame.
         public static bool FIsFingerDown;
         public static bool FIsBackKeyDown;
+        // Set with the finger lifted: the system cancels the touch instead of ending it.
+        public static bool FIsTouchCanceled;
         public static Vector3 mousePosition;
 
         public static int touchCount;
@@ -37,7 +40,7 @@ namespace UnityEngine
             touchCount = FIsFingerDown || FWasDown ? 1 : 0;
             if (!FIsFingerDown)
             {
-                FTouch.phase = TouchPhase.Ended;
+                FTouch.phase = FIsTouchCanceled ? TouchPhase.Canceled : TouchPhase.Ended;
             }
             else if (!FWasDown)
             {
