@@ -31,12 +31,12 @@ public class AdvertiseManager : MonoBehaviour
             FBGMPlayer.BGMFadeOut();
             // Started on every call while the count is zero or below; each coroutine ends by
             // showing an ad and resetting the count.
-            StartCoroutine("WaitForBgmeEnd");
+            StartCoroutine("WaitForBgmEnd");
         }
     }
 
     //BGMを消しきるまで待つためのEnumerator
-    IEnumerator WaitForBgmeEnd()
+    IEnumerator WaitForBgmEnd()
     {
         float timer = 0;
         float timeLimit = 2.5f;
@@ -61,7 +61,7 @@ public class AdvertiseManager : MonoBehaviour
         m_SaveMng.SetAdCount(FIntervalCountShowAd);
     }
 
-    public int GetFnextAdCountDown()
+    public int GetNextAdCountDown()
     {
         return m_SaveMng.GetAdCount();
     }

@@ -65,7 +65,7 @@ public class ChallengeModeManager : MonoBehaviour
     /// <summary>
     /// Counts the zeros and updates the counter as it goes; true only once every type is cleared.
     /// </summary>
-    private bool ChackClear()
+    private bool CheckClear()
     {
         bool result = false;
         //クリアしたパズルの数
@@ -137,10 +137,10 @@ public class ChallengeModeManager : MonoBehaviour
             //フラグを切って・・・
             FClearPuzzleNumArray[FCurrentPuzzleIndexNum] = 0;
 
-            // Chosen before ChackClear; when every type is cleared this is -1 and is not used.
+            // Chosen before CheckClear; when every type is cleared this is -1 and is not used.
             FCurrentPuzzleIndexNum = SelectNextPuzzleType();
             //今クリアして位置配列の状態チェックしてクリアかどうかを分析
-            bool isClear = ChackClear();
+            bool isClear = CheckClear();
 
             //もしクリアしてたらオ達成の表示をさせる
             if (isClear)
@@ -195,7 +195,7 @@ public class ChallengeModeManager : MonoBehaviour
                     // Only builds a new run when none is active, so resuming from pause keeps
                     // progress.
                     StartChallengeMode();
-                    OpenGamsMenu();
+                    OpenGameMenu();
                     this.BGMPlayer.ChangeToBGM(1);
                     break;
                 case GameState.PuzzleSelection:
@@ -257,7 +257,7 @@ public class ChallengeModeManager : MonoBehaviour
         rightButton.HideImage();
     }
 
-    void OpenGamsMenu()
+    void OpenGameMenu()
     {
         hubLowerPauseObj.SetActive(true);
         hubLowerRetryObj.SetActive(true);

@@ -22,6 +22,6 @@ public class DebugAdCount : MonoBehaviour {
 
     void UpdateCounter()
     {
-        FCountText.text = "AD Count:" + FAdMng.GetFnextAdCountDown().ToString();
+        FCountText.text = "AD Count:" + FAdMng.GetNextAdCountDown().ToString();
     }
 }

@@ -42,7 +42,7 @@ public class InputTouchDragManager : MonoBehaviour {
           Touching(inputPos);
         }
         else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { //指が離れた場合
-          ReaveFinger();
+          ReleaseFinger();
         }
         else {
         }
@@ -60,7 +60,7 @@ public class InputTouchDragManager : MonoBehaviour {
       else {
         // With the mouse, this reset runs on every frame the button is up, not just once on
         // release.
-        ReaveFinger ();
+        ReleaseFinger ();
       }
     }
 
@@ -69,7 +69,7 @@ public class InputTouchDragManager : MonoBehaviour {
   }
 
   //タッチしていた指を話したとき
-  void ReaveFinger () {
+  void ReleaseFinger () {
     FinputDirString = "NONE";
     FInputDist = 0f;
     FTouchingTime = 0f;

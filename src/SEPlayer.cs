@@ -26,13 +26,13 @@ public class SEPlayer : MonoBehaviour {
     {
         switch (audioType)
         {
-            case (0) : sound2DAudio.PlayOneShot(GetAudioSourceFromSoundKey(SoundKey));
+            case (0) : sound2DAudio.PlayOneShot(GetAudioClipFromSoundKey(SoundKey));
                 break;
             case (1):
-                pieceObjAudio.PlayOneShot(GetAudioSourceFromSoundKey(SoundKey));
+                pieceObjAudio.PlayOneShot(GetAudioClipFromSoundKey(SoundKey));
                 break;
             case (2):
-                puzzleBaseObjAudio.PlayOneShot(GetAudioSourceFromSoundKey(SoundKey));
+                puzzleBaseObjAudio.PlayOneShot(GetAudioClipFromSoundKey(SoundKey));
                 break;
             default: break;
 
@@ -43,7 +43,7 @@ public class SEPlayer : MonoBehaviour {
     /// Returns the clip at index key; a key outside the array falls back to the first clip, so the
     /// array must hold at least one clip.
     /// </summary>
-    AudioClip GetAudioSourceFromSoundKey(int key)
+    AudioClip GetAudioClipFromSoundKey(int key)
     {
         for (int i = 0; i < audioSources.Length; i++)
         {
@@ -59,7 +59,7 @@ public class SEPlayer : MonoBehaviour {
 
     public void PlaySoundOneShotFromAudioSource(AudioSource playAudioSource, int soundKey)
     {
-        playAudioSource.PlayOneShot(GetAudioSourceFromSoundKey(soundKey));
+        playAudioSource.PlayOneShot(GetAudioClipFromSoundKey(soundKey));
     }
 
 }

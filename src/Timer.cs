@@ -15,7 +15,7 @@ public class Timer : MonoBehaviour
     public SaveManager saveMng;
     public PuzzleNewrecord newRecordEffect;
     public GameObject newBoardObj;
-    private bool FIsCheckd = false;
+    private bool FIsChecked = false;
     int counter = 0;
     // Use this for initialization
     void Start()
@@ -37,17 +37,17 @@ public class Timer : MonoBehaviour
         {
             // Clearing the check flag while the timer runs lets the next clear trigger one
             // new-record check.
-            FIsCheckd = false;
+            FIsChecked = false;
             FGameTime += Time.deltaTime;
             FScoreTime = System.TimeSpan.FromSeconds(FGameTime);
             ShowTime(FScoreTime);
 
         }
 
-        // FIsCheckd makes the record check run once per clear rather than every frame.
-        if (FIsCleared && !FIsCheckd)
+        // FIsChecked makes the record check run once per clear rather than every frame.
+        if (FIsCleared && !FIsChecked)
         {
-            FIsCheckd = true;
+            FIsChecked = true;
             CheckNewRecord();
         }
 
