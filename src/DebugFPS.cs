@@ -23,9 +23,7 @@ public class DebugFPS : MonoBehaviour
         // a long stall several windows may pass in a row.
         if (Time.time >= nextTime)
         {
-            string FpsPrintBuf;
-            FpsPrintBuf = "FPS : " + frameCount.ToString();
-            FPSText.text = FpsPrintBuf;
+            FPSText.text = "FPS : " + frameCount.ToString();
             // 初期化とつぎの指定を更新
             frameCount = 0;
             nextTime = nextTime + 1;

@@ -9,7 +9,7 @@ public class DebugShowScreenSize : MonoBehaviour {
         int wide = Screen.width;
         int height = Screen.height;
         // Update repeats this each frame so a rotation or resize shows up.
-        string text = string.Format("Res:Wide= {0}, Height = {1}", (object)wide.ToString(), (object)height.ToString());
+        string text = string.Format("Res:Wide= {0}, Height = {1}", wide.ToString(), height.ToString());
         texetArea.text = text;
 	}
 	
@@ -17,7 +17,7 @@ public class DebugShowScreenSize : MonoBehaviour {
 	void Update () {
         int wide = Screen.width;
         int height = Screen.height;
-        string text = string.Format("Res:Wide= {0}, Height = {1}", (object)wide.ToString(), (object)height.ToString());
+        string text = string.Format("Res:Wide= {0}, Height = {1}", wide.ToString(), height.ToString());
         texetArea.text = text;
 	}
 }

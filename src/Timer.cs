@@ -28,12 +28,7 @@ public class Timer : MonoBehaviour
     {
 
         // タイマーを動かせる状態かどうか
-        bool FIsTimerOn;
-        bool FIsCleared;
-        FIsTimerOn = challengeModeMng.FTimerOn;
-        FIsCleared = challengeModeMng.FIsCleard;
-
-        if (FIsTimerOn)
+        if (challengeModeMng.FTimerOn)
         {
             // Clearing the check flag while the timer runs lets the next clear trigger one
             // new-record check.
@@ -45,7 +40,7 @@ public class Timer : MonoBehaviour
         }
 
         // FIsChecked makes the record check run once per clear rather than every frame.
-        if (FIsCleared && !FIsChecked)
+        if (challengeModeMng.FIsCleard && !FIsChecked)
         {
             FIsChecked = true;
             CheckNewRecord();

@@ -14,11 +14,9 @@ public class UIAnswerImage : MonoBehaviour {
         // Without puzzle data the preset centre sprite is kept.
         if(puzzleData != null)
         {
-            int FNextType = puzzleData.FPuzzleType;
             // FPuzzleType indexes answerImageArray directly, so the array must cover every puzzle
             // type.
-            Sprite FNextImage = answerImageArray[FNextType];
-            answerImageCenter.sprite = FNextImage;
+            answerImageCenter.sprite = answerImageArray[puzzleData.FPuzzleType];
         }
 
 	}
@@ -32,9 +30,7 @@ public class UIAnswerImage : MonoBehaviour {
     {
         if (puzzleData != null)
         {
-            int FNextType = puzzleData.FPuzzleType;
-            Sprite FNextImage = answerImageArray[FNextType];
-            answerImageCenter.sprite = FNextImage;
+            answerImageCenter.sprite = answerImageArray[puzzleData.FPuzzleType];
         }
     }
 
@@ -45,9 +41,7 @@ public class UIAnswerImage : MonoBehaviour {
     {
         if(puzzleData != null)
         {
-            int FNextType = puzzleData.FPuzzleType;
-            Sprite FNextImage = answerImageArray[FNextType];
-            answerImageRight.sprite = FNextImage;
+            answerImageRight.sprite = answerImageArray[puzzleData.FPuzzleType];
         }
     }
 
@@ -58,9 +52,7 @@ public class UIAnswerImage : MonoBehaviour {
     {
         if (puzzleData != null)
         {
-            int FNextType = puzzleData.FPuzzleType;
-            Sprite FNextImage = answerImageArray[FNextType];
-            answerImageLeft.sprite = FNextImage;
+            answerImageLeft.sprite = answerImageArray[puzzleData.FPuzzleType];
         }
     }
 
