@@ -121,7 +121,7 @@ public class ChallengeModeManager : MonoBehaviour
         //現在のパズルを崩壊させて
         puzzleMng.CleanUpCurrentPuzzleData();
         //指定された番号のパズル作って
-        puzzleMng.SetUpPuzzleFromType(FCurrentPuzzleIndexNum);
+        puzzleMng.SetUpPuzzleFromType(puzzleNum);
         //スタート！
         puzzleMng.StartPuzzle();
     }
