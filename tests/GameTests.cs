@@ -4,9 +4,9 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, in its order.
+/// One test for each thing the game does, from the title screen on.
 /// </summary>
-public class JobTests : SceneTest
+public class GameTests : SceneTest
 {
     [Fact]
     public void TitleScreenFadesInOverTheStoredTypeInOrder()
